@@ -1,0 +1,36 @@
+using UnityEngine;
+
+[System.Serializable]
+public class GoLevel13 : MonoBehaviour {
+	public AudioClip ButtonSound;
+	public GameObject LoadingBar;
+	public static bool LevelIsDone=false;
+	public GameObject LockedTex12;
+	public GameObject IntAds;
+	public void Awake () {
+	
+	}
+	public void Update () {
+		// The lock hides only once key L12 holds exactly 12; a missing key reads as 0, so the
+		// button stays locked.
+		if (PlayerPrefs.GetInt ("SavedLevel_L12_Done") == 12)
+			LockedTex12.SetActive(false);
+		if (LevelIsDone==true) {
+			PlayerPrefs.SetInt("SavedLevel_L12_Done",12);
+			PlayerPrefs.GetInt("SavedLevel_L12_Done");
+		}
+	}
+	public void OnMouseDown(){
+		// Clicks on a locked button do nothing, because this same key check guards the loading bar
+		// and delayed load.
+		if (PlayerPrefs.GetInt ("SavedLevel_L12_Done") == 12) {
+			audio.PlayOneShot (ButtonSound);
+			LoadingBar.SetActive (true);
+			Invoke ("GoToMission",18);
+		}
+	}
+	public void GoToMission(){
+		IntAds.SendMessage ("ShowInterstitial");
+		Application.LoadLevel ("Mission13");
+	}
+}

@@ -1,0 +1,37 @@
+using UnityEngine;
+
+[System.Serializable]
+public class GoLevel7 : MonoBehaviour {
+	public AudioClip ButtonSound;
+	public GameObject LoadingBar;
+	public static bool LevelIsDone=false;
+	public GameObject LockedTex7;
+	public GameObject IntAds;
+	public void Awake () {
+	
+	}
+	public void Update () {
+		// The lock hides only once key L6 holds exactly 6; a missing key reads as 0, so the button
+		// stays locked.
+		if (PlayerPrefs.GetInt ("SavedLevel_L6_Done") == 6)
+			LockedTex7.SetActive(false);
+		if (LevelIsDone==true) {
+			PlayerPrefs.SetInt("SavedLevel_L6_Done",6);
+			PlayerPrefs.GetInt("SavedLevel_L6_Done");
+		}
+	}
+	public void OnMouseDown(){
+		// Clicks on a locked button do nothing, because this same key check guards the loading bar
+		// and load.
+		if (PlayerPrefs.GetInt ("SavedLevel_L6_Done") == 6) {
+			audio.PlayOneShot (ButtonSound);
+			LoadingBar.SetActive (true);
+			Invoke ("GoToMission",18);
+		}
+	}
+	public void GoToMission(){
+		IntAds.SendMessage ("ShowInterstitial");
+		Application.LoadLevel ("Mission7");
+
+	}
+}

@@ -1,0 +1,12 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class GoToMissions : MonoBehaviour
+{
+
+public virtual void Main()
+{
+}
+
+}

@@ -1,0 +1,710 @@
+using UnityEngine;
+
+
+
+/// <summary>
+/// Controls one timed level: counts down, checks the bullet, timer and kill conditions every frame,
+/// then after a 2 second delay shows the fail or complete screens.
+/// </summary>
+public class Mission8 : MonoBehaviour{
+
+
+public GUITexture XToCloseTex;
+
+private float UsedTimer;  
+
+public GameObject canvasSlider;
+
+
+
+ /// <summary>
+ /// Only the briefing shows this; the countdown starts from Timer (35), so the player is told 50
+ /// seconds.
+ /// </summary>
+ int   TimerMission8 = 50;
+
+public GameObject LevelCompleteTex;
+
+public GameObject Jedar;
+
+public GameObject MissionFailedTimerOut;
+
+public GameObject MissionFailedBulletsOut;
+
+public GameObject WtsMissionBgTexture;
+
+public bool ShowDownGUI;
+
+public GameObject smalljedar;
+
+public GameObject JedarAroundMe;
+
+public GameObject TexturesObject;
+
+public GameObject SniperObject;
+
+public GameObject HandObj;
+
+public bool MissionFailed;
+
+
+
+int soldierMustKilled=6;
+
+ /// <summary>
+ /// Static, so other scripts can add kills; Values_Awake resets it to 0.
+ /// </summary>
+ public static int KilledSoldier;
+
+
+
+public bool TimerCountingNow;
+
+
+
+private float Timer= 35;
+
+public float TimerScore;
+
+public int BulletsScore;
+
+public int ScoreSumation;
+
+public bool ShowGUI;
+
+public bool FailedTimerBox;
+
+
+
+public bool FailedBulletsBox;
+
+public GUISkin BulletNumGUI;
+
+public GUISkin TimerGui;
+
+public GUISkin ScoreGui;
+
+public GUISkin ShowCompleteGui;
+
+ public GUISkin 	WtsMission;
+
+public GUISkin 	GuiSkinDown;
+
+public GUISkin KilledGui;
+
+
+
+
+
+
+
+ // Use this for initialization
+
+
+
+ void Awake (){
+
+Values_Awake();
+
+}
+
+
+
+
+
+
+
+	
+
+
+void Update (){
+
+
+
+	StartTimerFN();
+	LevelFaildBulletsFN();
+	LevelFaildTimerFN();
+	LevelCompleteFN();
+
+
+
+}
+
+	
+
+
+void LevelFaildBulletsFN () {
+
+
+
+
+
+// Out of bullets fails only while two or more kills are still missing. Example: with 6 required, 4
+// kills fails and 5 does not.
+if(Shoot.BulletNum <= 0 &&  KilledSoldier < soldierMustKilled -1){  
+
+TimerCountingNow =false;
+
+
+FailedBulletsBox = true;
+
+canvasSlider.SetActive(false);
+
+
+
+// Skips the bullet fail screen if the timer has already failed.
+if(FailedTimerBox == false){
+
+// Queued again on every frame while the condition holds.
+Invoke("FailedBulletsOut", 2);
+
+}
+
+
+
+}
+
+
+
+
+
+}
+
+	
+
+
+void FailedBulletsOut () {
+
+
+
+DisableShoot.LevelFailedVar = true;
+
+
+HideTexturesAndObjects();
+
+
+
+MissionFailedBulletsOut.SetActive(true);
+
+
+
+MissionFailed = true;
+
+
+
+ShowDownGUI=false;
+
+
+
+zoomIn.Zooming = false;
+
+animation.Stop("Breathing");
+
+animation.Stop("BreathZoom");
+
+
+
+}
+
+	
+
+
+void LevelFaildTimerFN () {
+
+
+
+
+
+
+
+// Once time is up the scene changes even after a win.
+if(Timer <= 0){    
+
+Jedar.SetActive(false);
+
+TranslateTankT90.EscabeTime = true;
+
+}
+
+
+
+
+
+// Time out fails on any shortfall and blocks shooting at once.
+if(Timer <= 0 &&  KilledSoldier < soldierMustKilled){
+
+TimerCountingNow =false;
+
+
+
+DisableShoot.LevelFailedVar = true;
+
+
+
+
+
+FailedTimerBox = true;
+
+canvasSlider.SetActive(false);
+
+
+
+if(FailedBulletsBox == false){
+
+Invoke("FailedTimeOut", 2);
+
+}
+
+}
+
+
+
+
+
+}
+
+	
+
+
+void FailedTimeOut () {
+
+
+
+HideTexturesAndObjects();
+
+
+
+MissionFailedTimerOut.SetActive(true);
+
+
+
+smalljedar.SetActive(false);
+
+
+
+JedarAroundMe.SetActive(true);
+
+
+
+
+
+ShowDownGUI=false;
+
+
+
+MissionFailed = true;
+
+
+
+zoomIn.Zooming = false;
+
+animation.Stop("Breathing");
+
+animation.Stop("BreathZoom");
+
+
+
+
+
+}	
+
+	
+
+	
+
+
+
+void StartTimerFN () {
+
+		// The clock is frozen during the briefing.
+		if(!ButtonsManager.ShowWtsMission && TimerCountingNow){
+
+	Timer -= Time.deltaTime;
+
+	
+
+	UsedTimer += Time.deltaTime;
+
+	
+
+
+
+	// Clamps at zero, so Scoring never sees a negative Timer.
+	if(Timer <= 0){
+
+	Timer = 0;
+
+	}
+
+		}
+
+
+
+}
+
+	
+
+
+void LevelCompleteFN () {
+
+// Requires an exact count; overshooting never completes.
+if(KilledSoldier == soldierMustKilled){
+
+
+
+TimerCountingNow =false;
+
+
+
+// A fail flag already set blocks completion.
+if( FailedTimerBox == false && FailedBulletsBox == false){
+
+TimerCountingNow =false;
+
+Invoke("CompleteMission", 2);
+
+}
+
+}
+
+
+
+
+
+
+
+}
+
+	
+
+
+void CompleteMission () {
+
+
+
+Scoring();
+
+
+
+canvasSlider.SetActive(false);
+
+
+
+LevelCompleteTex.SetActive(true);
+
+HideTexturesAndObjects();
+
+
+
+DisableShoot.Levelfinished = true;
+
+
+
+ShowGUI =true;
+
+ShowDownGUI =true;
+
+Shoot.LevelIsEnd =true;
+
+
+
+zoomIn.Zooming = false;
+
+
+
+animation.Stop("Breathing");
+
+animation.Stop("BreathZoom");
+
+
+
+
+
+
+
+
+
+// Saves only a strictly higher score; an unset key reads as 0.
+if(PlayerPrefs.GetInt("BestScoreL8") < ScoreSumation ){
+
+	
+
+PlayerPrefs.SetInt("BestScoreL8", ScoreSumation );
+
+}
+
+
+
+GoLevel9.LevelIsDone = true;
+
+PlayerPrefs.SetInt("SavedLevel_L8_Done", 8);
+
+
+
+}
+
+	
+
+
+/// <summary>
+/// Scores 10 points per second left and 10 per bullet left. Example: 8.5 s and 3 bullets gives 85 +
+/// 30 = 115.
+/// </summary>
+void Scoring () {
+
+
+
+if(Timer < 0 ){
+
+
+
+}
+
+else {
+
+TimerScore = Timer *10;
+
+
+
+BulletsScore = Shoot.BulletNum *10;
+
+
+
+ScoreSumation = (int)(TimerScore + BulletsScore);
+
+}
+
+
+
+}
+
+	
+
+
+ void Values_Awake (){
+
+
+
+canvasSlider.SetActive(true);
+
+MissionFailed = false;
+
+
+
+Time.timeScale = 1;
+
+ShowDownGUI =false;
+
+
+
+UsedTimer=0;
+
+
+
+
+
+WtsMissionBgTexture.SetActive(true);// setting up where to see the mission again 
+
+ButtonsManager.ShowWtsMission =true;// appear WtsMission GUI
+
+
+
+MissionFailedBulletsOut.SetActive(false);
+
+MissionFailedTimerOut.SetActive(false);
+
+
+
+ShowGUI = false;
+
+LevelCompleteTex.SetActive(false);
+
+
+
+TexturesObject.SetActive(true);
+
+SniperObject.SetActive(true);
+
+HandObj.SetActive(true);
+
+
+
+KilledSoldier = 0;
+
+
+
+soldierMustKilled = 6;
+
+
+
+
+
+TimerScore = 0;
+
+
+
+BulletsScore = 0;
+
+ScoreSumation = 0;
+
+
+
+DisableShoot.LevelFailedVar = false;
+
+DisableShoot.Levelfinished = false;
+
+
+
+TimerCountingNow = true;
+
+}
+
+	
+
+
+void HideTexturesAndObjects (){
+
+
+
+TexturesObject.SetActive(false);
+
+SniperObject.SetActive(false);
+
+HandObj.SetActive(false);
+
+
+
+}
+
+	
+
+
+void OnGUI () {
+
+
+
+// Lays out the GUI on a 960x640 reference screen and scales it to the real size.
+GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(Screen.width /960f ,Screen.height/640f, 1)); 
+
+
+
+if (!ShowDownGUI && !MissionFailed&& !ButtonsManager.HideGuiWhenPause){	
+
+GUI.skin = TimerGui;
+
+
+
+GUI.Label ( new Rect(10, 50, 250, 150), Timer.ToString("f2"));
+
+}
+
+
+
+if (!ShowDownGUI && !MissionFailed&& !ButtonsManager.HideGuiWhenPause){	
+
+
+
+GUI.skin = KilledGui;
+
+
+
+GUI.Label ( new Rect(10, 130, 250, 150), KilledSoldier + " / " + soldierMustKilled);
+
+
+
+GUI.skin = BulletNumGUI;
+
+
+
+
+
+GUI.Label ( new Rect(10, 80, 900, 900), "" +Shoot.BulletNum.ToString());
+
+}
+
+
+
+if (!ShowDownGUI && !MissionFailed&& !ButtonsManager.HideGuiWhenPause){
+
+GUI.skin = ScoreGui;
+
+}
+
+
+
+
+
+if(zoomIn.ShowNumbers && ShowDownGUI  &&  ButtonsManager.ShowLevelComplete_GUI){	
+
+GUI.skin=GuiSkinDown;
+
+GUI.Label ( new Rect(320, 450, 400, 400), "Current Score : " + ScoreSumation.ToString("f0") );
+
+
+
+GUI.Label ( new Rect(320, 500, 450, 400), "Your Best Score : " + PlayerPrefs.GetInt("BestScoreL8").ToString()  );
+
+}
+
+if(zoomIn.ShowNumbers && ShowGUI  &&  ButtonsManager.ShowLevelComplete_GUI){	
+
+GUI.skin= ShowCompleteGui;
+
+GUI.Label ( new Rect(20, 450,900,900), "Used Time : " + UsedTimer.ToString("f0") );
+
+GUI.Label ( new Rect(20, 500,900,900), "Used Bullets : " + Shoot.UsedBulletsNum.ToString());
+
+}
+
+
+
+// Tells zoomIn and Shoot whether the briefing is up, on every GUI pass.
+if(ButtonsManager.ShowWtsMission == true){
+
+	zoomIn.WtsMissionHidden =false;
+
+	Shoot.WtsMissionHidden = false;
+
+	
+
+GUI.skin= WtsMission;
+
+
+
+WtsMissionBgTexture.SetActive(true);
+
+
+
+GUI.Label ( new Rect(20,450,900,900), " You have only " + TimerMission8.ToString() + " Seconds " + "to kill " + soldierMustKilled.ToString() + " Soldiers " );
+
+
+
+
+
+
+
+}else {
+
+	
+
+WtsMissionBgTexture.SetActive(false);
+
+	
+
+	zoomIn.WtsMissionHidden =true;
+
+	Shoot.WtsMissionHidden = true;
+
+
+
+}
+
+
+
+
+
+
+
+}
+
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using System;
+/// <summary>
+/// Has no fields or per-frame logic, so attaching it changes nothing.
+/// </summary>
+[Serializable]
+public class MouseLook : MonoBehaviour
+{	
+	public virtual void Main() {}
+}
