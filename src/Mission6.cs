@@ -11,7 +11,7 @@ public class Mission6 : MonoBehaviour
 
 	public GameObject canvasSlider;
 
-	private int TimerMission6 = 30;
+	private int TimerMission6 = 35;
 
 	public GameObject LevelCompleteTex;
 

@@ -18,10 +18,9 @@ public GameObject canvasSlider;
 
 
  /// <summary>
- /// Only the briefing shows this; the countdown starts from Timer (35), so the player is told 50
- /// seconds.
+ /// Only the briefing shows this; the countdown starts from Timer, so keep the two equal.
  /// </summary>
- int   TimerMission8 = 50;
+ int   TimerMission8 = 35;
 
 public GameObject LevelCompleteTex;
 

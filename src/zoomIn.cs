@@ -91,6 +91,7 @@ public class zoomIn : MonoBehaviour
 				}
 			}
 		}
+		ComputerControlZooming();
 	}
 
 	public virtual void ComputerControlZooming()
