@@ -151,8 +151,19 @@ public static class Play
 	public static bool Run(string line)
 	{
 		string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-		if (w.Length == 0)
+		try
+		{
+			return w.Length == 0 || Run(line, w);
+		}
+		catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException)
+		{
+			Engine.Print("error incomplete command " + line.Trim());
 			return true;
+		}
+	}
+
+	static bool Run(string line, string[] w)
+	{
 		GameObject o = w.Length > 1 ? GameObject.Find(w[1]) : null;
 		if (o == null && w.Length > 1 && w[0] != "load" && w[0] != "wait" && w[0] != "drag" && w[0] != "key")
 		{

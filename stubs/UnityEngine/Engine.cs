@@ -49,7 +49,7 @@ namespace UnityEngine
 			scenes.Add(new KeyValuePair<string, Action>(name, build));
 		}
 
-		// Ends every object, kept ones too, everything that was waiting, and the registered scenes.
+		// A fresh start: no objects (kept ones too), nothing waiting, no scenes, time at 0.
 		public static void Reset()
 		{
 			foreach (GameObject o in objects)
@@ -60,6 +60,7 @@ namespace UnityEngine
 			destroying.Clear();
 			levelToLoad = null;
 			scenes.Clear();
+			now = Time.time = 0;
 			Time.timeScale = 1;
 		}
 
@@ -209,9 +210,9 @@ namespace UnityEngine
 			{
 				m.Invoke(b, m.GetParameters().Length == 0 ? null : new object[] { value });
 			}
-			catch (TargetInvocationException e)
+			catch (Exception e)
 			{
-				Exception inner = e.InnerException;
+				Exception inner = e.InnerException ?? e;
 				Print("error " + inner.GetType().Name + ": " + inner.Message + " in " + b.GetType().Name + "." + name);
 			}
 			return true;
