@@ -142,6 +142,9 @@ public class MissionTests : Game
 		Run("wait 0.02");
 		Assert.Equal("missions", Scene);
 		Assert.Equal(1, Time.timeScale);
+		// The pause is not carried into the next mission.
+		Run("load Mission3", "wait 0.02");
+		Assert.Equal("65.00", GUI.labels[0]);
 		Assert.Contains("ad interstitial", Run("load Mission2", "click GameToMissionsComp", "wait 3.9"));
 		Assert.True(Find("LoadingBar").activeSelf);
 		Run("wait 0.1");

@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine: the frame loop that the host drives, and the engine services that
 // src/ calls (time, input, scenes, saved prefs, console).
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
