@@ -1,9 +1,7 @@
+// Stand-in for the interstitial ad network: the IntAds object of every scene holds it, and it only
+// says that an ad would show.
 using UnityEngine;
 
-/// <summary>
-/// Stand-in for the interstitial ad network: the IntAds object of every scene holds it, and it only
-/// says that an ad would show.
-/// </summary>
 public class InterstitialAd : MonoBehaviour
 {
 	public void ShowInterstitial()

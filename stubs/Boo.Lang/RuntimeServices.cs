@@ -1,10 +1,8 @@
+// Stand-in for the Boo runtime: only the three helpers that Mission5, Mission6 and SwatAttack call.
 using System;
 
 namespace Boo.Lang.Runtime
 {
-	/// <summary>
-	/// Stand-in for the Boo runtime: only the three helpers that Mission5, Mission6 and SwatAttack call.
-	/// </summary>
 	public static class RuntimeServices
 	{
 		public static string op_Addition(string lhs, string rhs)

@@ -58,11 +58,6 @@ namespace UnityEngine
 		{
 			((GameObject)target).kept = true;
 		}
-
-		public override string ToString()
-		{
-			return GetType().Name;
-		}
 	}
 
 	public class GameObject : Object
@@ -205,11 +200,6 @@ namespace UnityEngine
 		public Component GetComponent(string type)
 		{
 			return gameObject.GetComponent(type);
-		}
-
-		public void SendMessage(string methodName, object value = null)
-		{
-			gameObject.SendMessage(methodName, value);
 		}
 	}
 
