@@ -194,7 +194,10 @@ public static class Play
 				Engine.Frame();
 				break;
 			case "touch":
-				Finger(new Touch { phase = TouchPhase.Began, position = o.GetComponent<GUITexture>().pixelInset.center });
+				if (o.GetComponent<GUITexture>() == null)
+					Engine.Print("error " + w[1] + " has no GUITexture");
+				else
+					Finger(new Touch { phase = TouchPhase.Began, position = o.GetComponent<GUITexture>().pixelInset.center });
 				break;
 			case "drag":
 				Finger(new Touch { phase = TouchPhase.Moved, position = new Vector2(-1, -1), deltaPosition = new Vector2(Number(w[1]), Number(w[2])) });
