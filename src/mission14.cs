@@ -200,6 +200,10 @@ public class Mission14 : MonoBehaviour {
 		Time.timeScale=1.0f;
 		ShowDownGUI =false;
 		UsedTimer=0;
+		Timer=8.0f;
+		FailedTimerBox=false;
+		FailedBulletsBox=false;
+		CancelInvoke();
 		WtsMissionBgTexture.SetActive(true);	
 		ButtonsManager.ShowWtsMission=true;
 		

@@ -194,6 +194,10 @@ public class Mission16 : MonoBehaviour {
 		Time.timeScale=1.0f;
 		ShowDownGUI =false;
 		UsedTimer=0;
+		Timer=15.0f;
+		FailedTimerBox=false;
+		FailedBulletsBox=false;
+		CancelInvoke();
 		WtsMissionBgTexture.SetActive(true);	
 		ButtonsManager.ShowWtsMission=true;
 		

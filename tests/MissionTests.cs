@@ -49,6 +49,13 @@ public class MissionTests : Game
 		Assert.Empty(Run("key left ctrl"));
 		Assert.Equal(12, Shoot.BulletNum);
 		Assert.Equal(0, PlayerPrefs.GetInt("SavedLevel_L1_Done"));
+		// Values_Awake restarts a timed-out mission: a full clock, no failure left queued.
+		foreach (int n in new[] { 14, 15, 16 })
+		{
+			Run("load Mission" + n, "call ButtonsManager CloseWtsMission_Button", "wait 58", "call Me Values_Awake", "call ButtonsManager CloseWtsMission_Button", "wait 3");
+			Assert.False(Find("MissionFailedTimerOut").activeSelf);
+			Assert.NotEmpty(GUI.labels);
+		}
 	}
 
 	[Fact]

@@ -223,6 +223,12 @@ namespace UnityEngine
 			Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, due = Engine.now + time });
 		}
 
+		// Drops this script's pending Invoke calls.
+		public void CancelInvoke()
+		{
+			Engine.invokes.RemoveAll(i => i.owner == this);
+		}
+
 		// Runs the routine to its first yield now, then on from frame to frame.
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
