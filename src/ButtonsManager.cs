@@ -37,5 +37,4 @@ public class ButtonsManager : MonoBehaviour
 		HideGuiWhenPause = false;
 		ShowLevelComplete_GUI = true;
 	}
-	public virtual void Main() {}
 }
