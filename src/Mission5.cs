@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -298,7 +297,7 @@ public class Mission5 : MonoBehaviour
 		if (!ShowDownGUI && !MissionFailed && !ButtonsManager.HideGuiWhenPause)
 		{
 			GUI.skin = KilledGui;
-			GUI.Label(new Rect(10f, 130f, 250f, 150f), RuntimeServices.op_Addition(RuntimeServices.op_Addition(KilledSoldier.ToString(), " / "), soldierMustKilled.ToString()));
+			GUI.Label(new Rect(10f, 130f, 250f, 150f), KilledSoldier.ToString() + " / " + soldierMustKilled.ToString());
 			GUI.skin = BulletNumGUI;
 			GUI.Label(new Rect(10f, 80f, 900f, 900f), Shoot.BulletNum.ToString());
 		}
@@ -309,14 +308,14 @@ public class Mission5 : MonoBehaviour
 		if (zoomIn.ShowNumbers && ShowDownGUI && ButtonsManager.ShowLevelComplete_GUI)
 		{
 			GUI.skin = GuiSkinDown;
-			GUI.Label(new Rect(320f, 450f, 400f, 400f), RuntimeServices.op_Addition("Current Score : ", ScoreSumation.ToString("f0")));
-			GUI.Label(new Rect(320f, 500f, 450f, 400f), RuntimeServices.op_Addition("Your Best Score : ", PlayerPrefs.GetInt("BestScoreL5").ToString()));
+			GUI.Label(new Rect(320f, 450f, 400f, 400f), "Current Score : " + ScoreSumation.ToString("f0"));
+			GUI.Label(new Rect(320f, 500f, 450f, 400f), "Your Best Score : " + PlayerPrefs.GetInt("BestScoreL5").ToString());
 		}
 		if (zoomIn.ShowNumbers && ShowGUI && ButtonsManager.ShowLevelComplete_GUI)
 		{
 			GUI.skin = ShowCompleteGui;
-			GUI.Label(new Rect(20f, 450f, 900f, 900f), RuntimeServices.op_Addition("Used Time : ", UsedTimer.ToString("f0")));
-			GUI.Label(new Rect(20f, 500f, 900f, 900f), RuntimeServices.op_Addition("Used Bullets : ", Shoot.UsedBulletsNum.ToString()));
+			GUI.Label(new Rect(20f, 450f, 900f, 900f), "Used Time : " + UsedTimer.ToString("f0"));
+			GUI.Label(new Rect(20f, 500f, 900f, 900f), "Used Bullets : " + Shoot.UsedBulletsNum.ToString());
 		}
 		if (ButtonsManager.ShowWtsMission)
 		{
@@ -326,7 +325,7 @@ public class Mission5 : MonoBehaviour
 			WtsMissionBgTexture.SetActive(true);
 			// The briefing text shows TimerMission5 (35), which must match the Timer field's start
 			// value by hand.
-			GUI.Label(new Rect(20f, 450f, 900f, 900f), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(" You have only ", TimerMission5.ToString()), " Seconds "), "to kill "), soldierMustKilled.ToString()), " Soldiers "));
+			GUI.Label(new Rect(20f, 450f, 900f, 900f), " You have only " + TimerMission5.ToString() + " Seconds " + "to kill " + soldierMustKilled.ToString() + " Soldiers ");
 		}
 		else
 		{

@@ -40,7 +40,7 @@ public class SwatAttack : MonoBehaviour
             // A non-zero remainder fires a shell. At 13.4 s, 13 % 7 = 6, so it fires; at 14 s the
             // remainder is 0, so that second is skipped.
             reloaded = (shotTime % 7);
-            if (Boo.Lang.Runtime.RuntimeServices.ToBool(reloaded))
+            if (Convert.ToBoolean(reloaded))
             {
                 AttackTank(shotTime);
                 MeInRange = false;
@@ -70,7 +70,7 @@ public class SwatAttack : MonoBehaviour
     public virtual void AttackTank(object shotTime)
     {
         // entazer holds the last firing second, so at most one shell is fired per whole second.
-        if (Me && MeInRange && !Boo.Lang.Runtime.RuntimeServices.EqualityOperator(shotTime, entazer))
+        if (Me && MeInRange && Convert.ToInt32(shotTime) != entazer)
         {
             Transform newRocket = (Transform)UnityEngine.Object.Instantiate(qazifaPrefab, transform.Find("madfa3").transform.position, Quaternion.identity);
             newRocket.rigidbody.AddRelativeForce(transform.forward * qwatdaf3);
