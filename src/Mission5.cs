@@ -117,7 +117,7 @@ public class Mission5 : MonoBehaviour
 				zoomIn.Zooming = false;
 				animation.Stop("Breathing");
 				animation.Stop("BreathZoom");
-				yield return default(WaitForEndOfFrame);
+				yield return null;
 			}
 			else
 			{
@@ -163,7 +163,7 @@ public class Mission5 : MonoBehaviour
 					canvasSlider.SetActive(false);
 					animation.Stop("Breathing");
 					animation.Stop("BreathZoom");
-					yield return default(WaitForEndOfFrame);
+					yield return null;
 				}
 				else
 				{

@@ -145,13 +145,11 @@ namespace UnityEngine
 			invokes.RemoveAll(due.Contains);
 			foreach (Invocation i in due.Where(i => !i.owner.gameObject.destroyed))
 				Call(i.owner, i.method, null);
-			foreach (Coroutine c in coroutines.Where(c => !c.endOfFrame && c.frame < frame && c.resumeAt <= now + 1e-4).ToList())
+			foreach (Coroutine c in coroutines.Where(c => c.frame < frame && c.resumeAt <= now + 1e-4).ToList())
 				Resume(c);
 			GUI.labels.Clear();
 			foreach (MonoBehaviour b in Running())
 				Call(b, "OnGUI", null);
-			foreach (Coroutine c in coroutines.Where(c => c.endOfFrame).ToList())
-				Resume(c);
 			foreach (GameObject o in destroying.ToList())
 				Remove(o);
 			destroying.Clear();
@@ -186,7 +184,6 @@ namespace UnityEngine
 			WaitForSeconds wait = c.routine.Current as WaitForSeconds;
 			c.resumeAt = wait == null ? now : now + wait.seconds;
 			c.frame = frame;
-			c.endOfFrame = c.routine.Current is WaitForEndOfFrame;
 			coroutines.Add(c);
 		}
 

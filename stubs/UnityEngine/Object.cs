@@ -244,7 +244,6 @@ namespace UnityEngine
 		internal IEnumerator routine;
 		internal double resumeAt;
 		internal long frame;
-		internal bool endOfFrame;
 	}
 
 	public class YieldInstruction
@@ -259,9 +258,5 @@ namespace UnityEngine
 		{
 			this.seconds = seconds;
 		}
-	}
-
-	public class WaitForEndOfFrame : YieldInstruction
-	{
 	}
 }
