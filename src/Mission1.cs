@@ -244,7 +244,7 @@ public virtual void OnGUI()
 	if (ShowDownGUI == false && MissionFailed == false && ButtonsManager.HideGuiWhenPause == false)
 	{
 		GUI.skin = KilledGui;
-		GUI.Label(new Rect(10, 130, 250, 150), KilledSoldier.ToString() + @"/" + soldierMustKilled.ToString());
+		GUI.Label(new Rect(10, 130, 250, 150), KilledSoldier.ToString() + "/" + soldierMustKilled.ToString());
 		GUI.skin = BulletNumGUI;
 		GUI.Label(new Rect(10, 80, 900, 900), Shoot.BulletNum.ToString());
 

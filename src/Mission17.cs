@@ -193,9 +193,9 @@ public class Mission17 : MonoBehaviour
 		HandObj.SetActive(true);
 		KilledSoldier=0;
 		soldierMustKilled=5;
-		TimerScore=(0);
-		BulletsScore=(0);
-		ScoreSumation=(0);
+		TimerScore=0;
+		BulletsScore=0;
+		ScoreSumation=0;
 		DisableShoot.LevelFailedVar=false;
 		DisableShoot.Levelfinished=false; 
 		TimerCountingNow=true;

@@ -193,9 +193,9 @@ public class Mission18 : MonoBehaviour
 		HandObj.SetActive(true);
 		KilledSoldier=0;
 		soldierMustKilled=6;
-		TimerScore=(0);
-		BulletsScore=(0);
-		ScoreSumation=(0);
+		TimerScore=0;
+		BulletsScore=0;
+		ScoreSumation=0;
 		DisableShoot.LevelFailedVar=false;
 		DisableShoot.Levelfinished=false; 
 		TimerCountingNow=true;

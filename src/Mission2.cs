@@ -207,13 +207,13 @@ public class Mission2 : MonoBehaviour {
         GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, scale);
         if (ShowDownGUI == false && MissionFailed == false && ButtonsManager.HideGuiWhenPause == false) {
             GUI.skin = TimerGui;
-            GUI.Label (new Rect(10,50,250,150), ""+Timer.ToString("f2")); 
+            GUI.Label (new Rect(10,50,250,150), Timer.ToString("f2")); 
         }
         if (ShowDownGUI == false && MissionFailed == false && ButtonsManager.HideGuiWhenPause == false) {
             GUI.skin = KilledGui;
-            GUI.Label (new Rect(10,130,250,150), ""+KilledSoldier.ToString()+" / "+soldierMustKilled.ToString()); 
+            GUI.Label (new Rect(10,130,250,150), KilledSoldier.ToString()+" / "+soldierMustKilled.ToString()); 
             GUI.skin = BulletNumGUI;
-            GUI.Label (new Rect(10,80,900,900), ""+Shoot.BulletNum.ToString());
+            GUI.Label (new Rect(10,80,900,900), Shoot.BulletNum.ToString());
         }
         if (ShowDownGUI == false && MissionFailed == false && ButtonsManager.HideGuiWhenPause == false) {
             GUI.skin = ScoreGui;
@@ -240,7 +240,7 @@ public class Mission2 : MonoBehaviour {
             Shoot.WtsMissionHidden = false;
             GUI.skin = WtsMission;
             WtsMissionBgTexture.SetActive(true);
-            GUI.Label(new Rect(20,450,900,900),""+" You have only "+TimerMission2.ToString() + " Seconds " +"to kill "+soldierMustKilled.ToString()+" Soldiers ");
+            GUI.Label(new Rect(20,450,900,900)," You have only "+TimerMission2.ToString() + " Seconds " +"to kill "+soldierMustKilled.ToString()+" Soldiers ");
 
         } else {
             WtsMissionBgTexture.SetActive(false);

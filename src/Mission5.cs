@@ -245,7 +245,7 @@ public class Mission5 : MonoBehaviour
 		{
 			TimerScore = Timer * 10f;
 			BulletsScore = Shoot.BulletNum * 10;
-			ScoreSumation = (int)(TimerScore + (float)BulletsScore);
+			ScoreSumation = (int)(TimerScore + BulletsScore);
 		}
 	}
 
@@ -288,7 +288,7 @@ public class Mission5 : MonoBehaviour
 	{
 		// Layout is written for a 960x640 screen and stretched to the real one. Aspect ratio is
 		// not preserved.
-		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3((float)Screen.width / 960f, (float)Screen.height / 640f, 1f));
+		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(Screen.width / 960f, Screen.height / 640f, 1f));
 		if (!ShowDownGUI && !MissionFailed && !ButtonsManager.HideGuiWhenPause)
 		{
 			GUI.skin = TimerGui;

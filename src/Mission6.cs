@@ -215,7 +215,7 @@ public class Mission6 : MonoBehaviour
 		{
 			TimerScore = Timer * 10f;
 			BulletsScore = Shoot.BulletNum * 10;
-			ScoreSumation = (int)(TimerScore + (float)BulletsScore);
+			ScoreSumation = (int)(TimerScore + BulletsScore);
 		}
 	}
 
@@ -257,7 +257,7 @@ public class Mission6 : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3((float)Screen.width / 960f, (float)Screen.height / 640f, 1f));
+		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(Screen.width / 960f, Screen.height / 640f, 1f));
 		if (!ShowDownGUI && !MissionFailed && !ButtonsManager.HideGuiWhenPause)
 		{
 			GUI.skin = TimerGui;

@@ -616,7 +616,7 @@ GUI.skin = BulletNumGUI;
 
 
 
-GUI.Label ( new Rect(10, 80, 900, 900), "" +Shoot.BulletNum.ToString());
+GUI.Label ( new Rect(10, 80, 900, 900), Shoot.BulletNum.ToString());
 
 }
 

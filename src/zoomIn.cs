@@ -31,8 +31,8 @@ public class zoomIn : MonoBehaviour
 	{
 		this.zoom = 10;
 		this.normal = 60;
-		this.smoothIn = (float)37;
-		this.smoothOut = (float)40;
+		this.smoothIn = 37;
+		this.smoothOut = 40;
 	}
 
 	public virtual void Awake()
@@ -61,7 +61,7 @@ public class zoomIn : MonoBehaviour
 				// Time.deltaTime * smoothIn is often above 1 (e.g. 0.02 * 37 = 0.74), so one Lerp
 				// moves most of the way to the zoom FOV; this runs once per touch, not per frame,
 				// so the FOV is never fully reached.
-				CurrentCam.fieldOfView = Mathf.Lerp(CurrentCam.fieldOfView, (float)zoom, Time.deltaTime * smoothIn);
+				CurrentCam.fieldOfView = Mathf.Lerp(CurrentCam.fieldOfView, zoom, Time.deltaTime * smoothIn);
 				SniperScreen.SetActive(true);
 				CurrentCam.enabled = false;
 				cam1.enabled = false;
@@ -74,7 +74,7 @@ public class zoomIn : MonoBehaviour
 			if (Zooming && ZoomOutTex.HitTest(touch.position))
 			{
 				MeqdarZoom = 0;
-				CurrentCam.fieldOfView = Mathf.Lerp(CurrentCam.fieldOfView, (float)normal, Time.deltaTime * smoothOut);
+				CurrentCam.fieldOfView = Mathf.Lerp(CurrentCam.fieldOfView, normal, Time.deltaTime * smoothOut);
 				// This check always passes because MeqdarZoom was set to 0 just above.
 				if (MeqdarZoom == 0)
 				{
@@ -106,7 +106,7 @@ public class zoomIn : MonoBehaviour
 			cam1.enabled = false;
 			cam2.enabled = true;
 			CurrentCam = cam2;
-			CurrentCam.fieldOfView = Mathf.Lerp(CurrentCam.fieldOfView, (float)zoom, Time.deltaTime * smoothIn);
+			CurrentCam.fieldOfView = Mathf.Lerp(CurrentCam.fieldOfView, zoom, Time.deltaTime * smoothIn);
 			GunBody.SetActive(false);
 		}
 		if (Input.GetKey("x"))
@@ -114,7 +114,7 @@ public class zoomIn : MonoBehaviour
 			if (Zooming)
 			{
 				MeqdarZoom = 0;
-				CurrentCam.fieldOfView = Mathf.Lerp(CurrentCam.fieldOfView, (float)normal, Time.deltaTime * smoothOut);
+				CurrentCam.fieldOfView = Mathf.Lerp(CurrentCam.fieldOfView, normal, Time.deltaTime * smoothOut);
 				if (MeqdarZoom == 0)
 				{
 					Zoomed = false;
