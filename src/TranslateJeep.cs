@@ -130,9 +130,8 @@ if(transform.eulerAngles.z >=15)
 {
 if(transform.eulerAngles.z <=340)
 {
-int f = 0;
 Vector3 e = transform.eulerAngles;
-e.z = f;
+e.z = 0;
 transform.eulerAngles = e;
          
 }

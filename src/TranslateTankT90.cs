@@ -31,9 +31,8 @@ public class TranslateTankT90 : MonoBehaviour
   // Keeps the tank from sinking below y 7.2, but it may still rise above that.
   if(transform.position.y <7.2f)
 {
-float f = 7.2f;
 Vector3 e = transform.position;
-e.y = f;
+e.y = 7.2f;
 transform.position = e;
 }
  // A hit clears the static flag shared by all tanks.
@@ -121,9 +120,8 @@ if(transform.eulerAngles.z >=15)
 {
 if(transform.eulerAngles.z <=340)
 {
-int f = 0;
 Vector3 e = transform.eulerAngles;
-e.z = f;
+e.z = 0;
 transform.eulerAngles = e;
          
 }

@@ -14,9 +14,8 @@ public void Start ()
 // Caps height at 2.5 and leaves lower positions alone.
 if(transform.position.y >2.5f)
 {
-float f = 2.5f;
 Vector3 e = transform.position;
-e.y = f;
+e.y = 2.5f;
 transform.position = e;
 }
 }
