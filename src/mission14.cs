@@ -14,8 +14,8 @@ public class Mission14 : MonoBehaviour {
 	public GameObject canvasSlider ;
 
 	/// <summary>
-	/// Shown only in the briefing text. The live countdown is Timer, so both must be changed
-	/// together.
+	/// Shown in the briefing text, and Values_Awake starts Timer from it. Timer's own start value
+	/// must be changed with it.
 	/// </summary>
 	int TimerMission14=8;
 	public GameObject LevelCompleteTex;
@@ -200,7 +200,7 @@ public class Mission14 : MonoBehaviour {
 		Time.timeScale=1.0f;
 		ShowDownGUI =false;
 		UsedTimer=0;
-		Timer=8.0f;
+		Timer=TimerMission14;
 		FailedTimerBox=false;
 		FailedBulletsBox=false;
 		CancelInvoke();

@@ -13,7 +13,7 @@ public class Mission15 : MonoBehaviour {
 	public GameObject canvasSlider ;
 
 	/// <summary>
-	/// Briefing text only. Timer and its reset have to match this 55.
+	/// Briefing text, and where Values_Awake restarts Timer. Timer's own start must match this 55.
 	/// </summary>
 	int TimerMission15=55;
 	public GameObject LevelCompleteTex;
@@ -194,7 +194,7 @@ public class Mission15 : MonoBehaviour {
 		Time.timeScale=1.0f;
 		ShowDownGUI =false;
 		UsedTimer=0;
-		Timer=55.0f;
+		Timer=TimerMission15;
 		FailedTimerBox=false;
 		FailedBulletsBox=false;
 		CancelInvoke();

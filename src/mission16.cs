@@ -13,7 +13,7 @@ public class Mission16 : MonoBehaviour {
 	public GameObject canvasSlider ;
 
 	/// <summary>
-	/// Displayed in the briefing only. Keep it in step with Timer.
+	/// Displayed in the briefing and copied into Timer by Values_Awake. Keep Timer's start in step.
 	/// </summary>
 	int TimerMission16=15;
 	public GameObject LevelCompleteTex;
@@ -194,7 +194,7 @@ public class Mission16 : MonoBehaviour {
 		Time.timeScale=1.0f;
 		ShowDownGUI =false;
 		UsedTimer=0;
-		Timer=15.0f;
+		Timer=TimerMission16;
 		FailedTimerBox=false;
 		FailedBulletsBox=false;
 		CancelInvoke();
