@@ -28,15 +28,15 @@ public class SoldierHealth : MonoBehaviour
                 SoldierIsHit = true;
                 // Clearing only the X and Z rotation locks lets the body tip over, and every other
                 // constraint bit stays as it was set.
-                base.rigidbody.constraints = base.rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationX;
-                base.rigidbody.constraints = base.rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationZ;
+                rigidbody.constraints = rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationX;
+                rigidbody.constraints = rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationZ;
                 // The Animator is turned off so it stops driving the soldier while the legacy Dead
                 // clip plays.
                 anim.enabled = false;
-                base.animation.Play("Dead");
+                animation.Play("Dead");
                 // PlayOneShot plays on this object's AudioSource, so a death sound longer than six
                 // seconds is cut off when the object is destroyed.
-                base.audio.PlayOneShot(DeathSound);
+                audio.PlayOneShot(DeathSound);
                 // Invoke finds the method by its name string, so renaming DestroySoldier stops the
                 // removal without any compile error. The delay gives the fall and the sound time
                 // to play.
@@ -51,11 +51,11 @@ public class SoldierHealth : MonoBehaviour
                 // counts toward Mission2.
                 Mission2.KilledSoldier++;
                 SoldierIsHit = true;
-                base.rigidbody.constraints = base.rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationX;
-                base.rigidbody.constraints = base.rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationZ;
+                rigidbody.constraints = rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationX;
+                rigidbody.constraints = rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationZ;
                 anim.enabled = false;
-                base.animation.Play("Dead");
-                base.audio.PlayOneShot(DeathSound);
+                animation.Play("Dead");
+                audio.PlayOneShot(DeathSound);
                 Invoke("DestroySoldier", 6);
             }
         }
@@ -66,12 +66,12 @@ public class SoldierHealth : MonoBehaviour
                 Mission3.KilledSoldier++;
                 // From this branch on, the flag is set after the constraint changes. Within this
                 // single call the order makes no difference.
-                base.rigidbody.constraints = base.rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationX;
-                base.rigidbody.constraints = base.rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationZ;
+                rigidbody.constraints = rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationX;
+                rigidbody.constraints = rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationZ;
                 SoldierIsHit = true;
                 anim.enabled = false;
-                base.animation.Play("Dead");
-                base.audio.PlayOneShot(DeathSound);
+                animation.Play("Dead");
+                audio.PlayOneShot(DeathSound);
                 Invoke("DestroySoldier", 6);
             }
         }
@@ -81,12 +81,12 @@ public class SoldierHealth : MonoBehaviour
             {
                 // This uses the same steps as the L3 branch, and the kill counts toward Mission4.
                 Mission4.KilledSoldier++;
-                base.rigidbody.constraints = base.rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationX;
-                base.rigidbody.constraints = base.rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationZ;
+                rigidbody.constraints = rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationX;
+                rigidbody.constraints = rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationZ;
                 SoldierIsHit = true;
                 anim.enabled = false;
-                base.animation.Play("Dead");
-                base.audio.PlayOneShot(DeathSound);
+                animation.Play("Dead");
+                audio.PlayOneShot(DeathSound);
                 Invoke("DestroySoldier", 6);
             }
         }
@@ -96,12 +96,12 @@ public class SoldierHealth : MonoBehaviour
             {
                 // This uses the same steps, and the kill counts toward Mission5.
                 Mission5.KilledSoldier++;
-                base.rigidbody.constraints = base.rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationX;
-                base.rigidbody.constraints = base.rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationZ;
+                rigidbody.constraints = rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationX;
+                rigidbody.constraints = rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationZ;
                 SoldierIsHit = true;
                 anim.enabled = false;
-                base.animation.Play("Dead");
-                base.audio.PlayOneShot(DeathSound);
+                animation.Play("Dead");
+                audio.PlayOneShot(DeathSound);
                 Invoke("DestroySoldier", 6);
             }
         }
@@ -111,12 +111,12 @@ public class SoldierHealth : MonoBehaviour
             {
                 // This uses the same steps, and the kill counts toward Mission6.
                 Mission6.KilledSoldier++;
-                base.rigidbody.constraints = base.rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationX;
-                base.rigidbody.constraints = base.rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationZ;
+                rigidbody.constraints = rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationX;
+                rigidbody.constraints = rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationZ;
                 SoldierIsHit = true;
                 anim.enabled = false;
-                base.animation.Play("Dead");
-                base.audio.PlayOneShot(DeathSound);
+                animation.Play("Dead");
+                audio.PlayOneShot(DeathSound);
                 Invoke("DestroySoldier", 6);
             }
         }
@@ -126,12 +126,12 @@ public class SoldierHealth : MonoBehaviour
             {
                 // This uses the same steps, and the kill counts toward Mission7.
                 Mission7.KilledSoldier++;
-                base.rigidbody.constraints = base.rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationX;
-                base.rigidbody.constraints = base.rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationZ;
+                rigidbody.constraints = rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationX;
+                rigidbody.constraints = rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationZ;
                 SoldierIsHit = true;
                 anim.enabled = false;
-                base.animation.Play("Dead");
-                base.audio.PlayOneShot(DeathSound);
+                animation.Play("Dead");
+                audio.PlayOneShot(DeathSound);
                 Invoke("DestroySoldier", 6);
             }
         }
@@ -141,12 +141,12 @@ public class SoldierHealth : MonoBehaviour
             {
                 // This uses the same steps, and the kill counts toward Mission8.
                 Mission8.KilledSoldier++;
-                base.rigidbody.constraints = base.rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationX;
-                base.rigidbody.constraints = base.rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationZ;
+                rigidbody.constraints = rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationX;
+                rigidbody.constraints = rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationZ;
                 SoldierIsHit = true;
                 anim.enabled = false;
-                base.animation.Play("Dead");
-                base.audio.PlayOneShot(DeathSound);
+                animation.Play("Dead");
+                audio.PlayOneShot(DeathSound);
                 Invoke("DestroySoldier", 6);
             }
         }
@@ -156,12 +156,12 @@ public class SoldierHealth : MonoBehaviour
             {
                 // This uses the same steps, and the kill counts toward Mission9.
                 Mission9.KilledSoldier++;
-                base.rigidbody.constraints = base.rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationX;
-                base.rigidbody.constraints = base.rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationZ;
+                rigidbody.constraints = rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationX;
+                rigidbody.constraints = rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationZ;
                 SoldierIsHit = true;
                 anim.enabled = false;
-                base.animation.Play("Dead");
-                base.audio.PlayOneShot(DeathSound);
+                animation.Play("Dead");
+                audio.PlayOneShot(DeathSound);
                 Invoke("DestroySoldier", 6);
             }
         }
@@ -171,12 +171,12 @@ public class SoldierHealth : MonoBehaviour
             {
                 // This uses the same steps, and the kill counts toward Mission10.
                 Mission10.KilledSoldier++;
-                base.rigidbody.constraints = base.rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationX;
-                base.rigidbody.constraints = base.rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationZ;
+                rigidbody.constraints = rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationX;
+                rigidbody.constraints = rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationZ;
                 SoldierIsHit = true;
                 anim.enabled = false;
-                base.animation.Play("Dead");
-                base.audio.PlayOneShot(DeathSound);
+                animation.Play("Dead");
+                audio.PlayOneShot(DeathSound);
                 Invoke("DestroySoldier", 6);
             }
         }
@@ -186,12 +186,12 @@ public class SoldierHealth : MonoBehaviour
             {
                 // This uses the same steps, and the kill counts toward Mission11.
                 Mission11.KilledSoldier++;
-                base.rigidbody.constraints = base.rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationX;
-                base.rigidbody.constraints = base.rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationZ;
+                rigidbody.constraints = rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationX;
+                rigidbody.constraints = rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationZ;
                 SoldierIsHit = true;
                 anim.enabled = false;
-                base.animation.Play("Dead");
-                base.audio.PlayOneShot(DeathSound);
+                animation.Play("Dead");
+                audio.PlayOneShot(DeathSound);
                 Invoke("DestroySoldier", 6);
             }
         }
@@ -201,12 +201,12 @@ public class SoldierHealth : MonoBehaviour
             {
                 // This uses the same steps, and the kill counts toward Mission12.
                 Mission12.KilledSoldier++;
-                base.rigidbody.constraints = base.rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationX;
-                base.rigidbody.constraints = base.rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationZ;
+                rigidbody.constraints = rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationX;
+                rigidbody.constraints = rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationZ;
                 SoldierIsHit = true;
                 anim.enabled = false;
-                base.animation.Play("Dead");
-                base.audio.PlayOneShot(DeathSound);
+                animation.Play("Dead");
+                audio.PlayOneShot(DeathSound);
                 Invoke("DestroySoldier", 6);
             }
         }
@@ -216,12 +216,12 @@ public class SoldierHealth : MonoBehaviour
             {
                 // This uses the same steps, and the kill counts toward Mission13.
                 Mission13.KilledSoldier++;
-                base.rigidbody.constraints = base.rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationX;
-                base.rigidbody.constraints = base.rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationZ;
+                rigidbody.constraints = rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationX;
+                rigidbody.constraints = rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationZ;
                 SoldierIsHit = true;
                 anim.enabled = false;
-                base.animation.Play("Dead");
-                base.audio.PlayOneShot(DeathSound);
+                animation.Play("Dead");
+                audio.PlayOneShot(DeathSound);
                 Invoke("DestroySoldier", 6);
             }
         }
@@ -231,12 +231,12 @@ public class SoldierHealth : MonoBehaviour
             {
                 // This uses the same steps, and the kill counts toward Mission14.
                 Mission14.KilledSoldier++;
-                base.rigidbody.constraints = base.rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationX;
-                base.rigidbody.constraints = base.rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationZ;
+                rigidbody.constraints = rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationX;
+                rigidbody.constraints = rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationZ;
                 SoldierIsHit = true;
                 anim.enabled = false;
-                base.animation.Play("Dead");
-                base.audio.PlayOneShot(DeathSound);
+                animation.Play("Dead");
+                audio.PlayOneShot(DeathSound);
                 Invoke("DestroySoldier", 6);
             }
         }
@@ -246,12 +246,12 @@ public class SoldierHealth : MonoBehaviour
             {
                 // This uses the same steps, and the kill counts toward Mission15.
                 Mission15.KilledSoldier++;
-                base.rigidbody.constraints = base.rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationX;
-                base.rigidbody.constraints = base.rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationZ;
+                rigidbody.constraints = rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationX;
+                rigidbody.constraints = rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationZ;
                 SoldierIsHit = true;
                 anim.enabled = false;
-                base.animation.Play("Dead");
-                base.audio.PlayOneShot(DeathSound);
+                animation.Play("Dead");
+                audio.PlayOneShot(DeathSound);
                 Invoke("DestroySoldier", 6);
             }
         }
@@ -261,12 +261,12 @@ public class SoldierHealth : MonoBehaviour
             {
                 // This uses the same steps, and the kill counts toward Mission16.
                 Mission16.KilledSoldier++;
-                base.rigidbody.constraints = base.rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationX;
-                base.rigidbody.constraints = base.rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationZ;
+                rigidbody.constraints = rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationX;
+                rigidbody.constraints = rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationZ;
                 SoldierIsHit = true;
                 anim.enabled = false;
-                base.animation.Play("Dead");
-                base.audio.PlayOneShot(DeathSound);
+                animation.Play("Dead");
+                audio.PlayOneShot(DeathSound);
                 Invoke("DestroySoldier", 6);
             }
         }
@@ -276,12 +276,12 @@ public class SoldierHealth : MonoBehaviour
             {
                 // This uses the same steps, and the kill counts toward Mission17.
                 Mission17.KilledSoldier++;
-                base.rigidbody.constraints = base.rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationX;
-                base.rigidbody.constraints = base.rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationZ;
+                rigidbody.constraints = rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationX;
+                rigidbody.constraints = rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationZ;
                 SoldierIsHit = true;
                 anim.enabled = false;
-                base.animation.Play("Dead");
-                base.audio.PlayOneShot(DeathSound);
+                animation.Play("Dead");
+                audio.PlayOneShot(DeathSound);
                 Invoke("DestroySoldier", 6);
             }
         }
@@ -291,12 +291,12 @@ public class SoldierHealth : MonoBehaviour
             {
                 // This uses the same steps, and the kill counts toward Mission18.
                 Mission18.KilledSoldier++;
-                base.rigidbody.constraints = base.rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationX;
-                base.rigidbody.constraints = base.rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationZ;
+                rigidbody.constraints = rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationX;
+                rigidbody.constraints = rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationZ;
                 SoldierIsHit = true;
                 anim.enabled = false;
-                base.animation.Play("Dead");
-                base.audio.PlayOneShot(DeathSound);
+                animation.Play("Dead");
+                audio.PlayOneShot(DeathSound);
                 Invoke("DestroySoldier", 6);
             }
         }
@@ -306,12 +306,12 @@ public class SoldierHealth : MonoBehaviour
             {
                 // This uses the same steps, and the kill counts toward Mission19.
                 Mission19.KilledSoldier++;
-                base.rigidbody.constraints = base.rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationX;
-                base.rigidbody.constraints = base.rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationZ;
+                rigidbody.constraints = rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationX;
+                rigidbody.constraints = rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationZ;
                 SoldierIsHit = true;
                 anim.enabled = false;
-                base.animation.Play("Dead");
-                base.audio.PlayOneShot(DeathSound);
+                animation.Play("Dead");
+                audio.PlayOneShot(DeathSound);
                 Invoke("DestroySoldier", 6);
             }
         }
@@ -321,12 +321,12 @@ public class SoldierHealth : MonoBehaviour
             {
                 // This uses the same steps, and the kill counts toward Mission20.
                 Mission20.KilledSoldier++;
-                base.rigidbody.constraints = base.rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationX;
-                base.rigidbody.constraints = base.rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationZ;
+                rigidbody.constraints = rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationX;
+                rigidbody.constraints = rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationZ;
                 SoldierIsHit = true;
                 anim.enabled = false;
-                base.animation.Play("Dead");
-                base.audio.PlayOneShot(DeathSound);
+                animation.Play("Dead");
+                audio.PlayOneShot(DeathSound);
                 Invoke("DestroySoldier", 6);
             }
         }
@@ -336,12 +336,12 @@ public class SoldierHealth : MonoBehaviour
             {
                 // This uses the same steps, and the kill counts toward Mission21.
                 Mission21.KilledSoldier++;
-                base.rigidbody.constraints = base.rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationX;
-                base.rigidbody.constraints = base.rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationZ;
+                rigidbody.constraints = rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationX;
+                rigidbody.constraints = rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationZ;
                 SoldierIsHit = true;
                 anim.enabled = false;
-                base.animation.Play("Dead");
-                base.audio.PlayOneShot(DeathSound);
+                animation.Play("Dead");
+                audio.PlayOneShot(DeathSound);
                 Invoke("DestroySoldier", 6);
             }
         }
@@ -351,12 +351,12 @@ public class SoldierHealth : MonoBehaviour
             {
                 // This uses the same steps, and the kill counts toward Mission22.
                 Mission22.KilledSoldier++;
-                base.rigidbody.constraints = base.rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationX;
-                base.rigidbody.constraints = base.rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationZ;
+                rigidbody.constraints = rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationX;
+                rigidbody.constraints = rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationZ;
                 SoldierIsHit = true;
                 anim.enabled = false;
-                base.animation.Play("Dead");
-                base.audio.PlayOneShot(DeathSound);
+                animation.Play("Dead");
+                audio.PlayOneShot(DeathSound);
                 Invoke("DestroySoldier", 6);
             }
         }
@@ -366,12 +366,12 @@ public class SoldierHealth : MonoBehaviour
             {
                 // This uses the same steps, and the kill counts toward Mission23.
                 Mission23.KilledSoldier++;
-                base.rigidbody.constraints = base.rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationX;
-                base.rigidbody.constraints = base.rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationZ;
+                rigidbody.constraints = rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationX;
+                rigidbody.constraints = rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationZ;
                 SoldierIsHit = true;
                 anim.enabled = false;
-                base.animation.Play("Dead");
-                base.audio.PlayOneShot(DeathSound);
+                animation.Play("Dead");
+                audio.PlayOneShot(DeathSound);
                 Invoke("DestroySoldier", 6);
             }
         }
@@ -380,12 +380,12 @@ public class SoldierHealth : MonoBehaviour
             // Here the flag check is part of the tag test, so an already hit soldier struck by an
             // L24 shell changes nothing, the same as in the other branches.
             Mission24.KilledSoldier++;
-            base.rigidbody.constraints = base.rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationX;
-            base.rigidbody.constraints = base.rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationZ;
+            rigidbody.constraints = rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationX;
+            rigidbody.constraints = rigidbody.constraints & ~RigidbodyConstraints.FreezeRotationZ;
             SoldierIsHit = true;
             anim.enabled = false;
-            base.animation.Play("Dead");
-            base.audio.PlayOneShot(DeathSound);
+            animation.Play("Dead");
+            audio.PlayOneShot(DeathSound);
             Invoke("DestroySoldier", 6);
         }
     }
@@ -396,6 +396,6 @@ public class SoldierHealth : MonoBehaviour
     /// </summary>
     public virtual void DestroySoldier()
     {
-        UnityEngine.Object.Destroy(base.gameObject);
+        Destroy(gameObject);
     }
 }

@@ -72,7 +72,7 @@ public class SwatAttack : MonoBehaviour
         // entazer holds the last firing second, so at most one shell is fired per whole second.
         if (Me && MeInRange && Convert.ToInt32(shotTime) != entazer)
         {
-            Transform newRocket = (Transform)UnityEngine.Object.Instantiate(qazifaPrefab, transform.Find("madfa3").transform.position, Quaternion.identity);
+            Transform newRocket = (Transform)Instantiate(qazifaPrefab, transform.Find("madfa3").transform.position, Quaternion.identity);
             newRocket.rigidbody.AddRelativeForce(transform.forward * qwatdaf3);
             entazer = System.Convert.ToInt32(shotTime);
         }
