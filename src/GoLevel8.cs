@@ -48,8 +48,4 @@ public virtual void GoToMission()
 	Application.LoadLevel("Mission8");
 }
 
-public virtual void Main()
-{
-}
-
 }

@@ -47,8 +47,4 @@ IntAds.SendMessage ("ShowInterstitial");
 Application.LoadLevel("Mission9");
 }
 
-public virtual void Main()
-{
-}
-
 }

@@ -13,8 +13,4 @@ public virtual void OnMouseDown()
 	Application.LoadLevel(0);
 }
 
-public virtual void Main()
-{
-}
-
 }

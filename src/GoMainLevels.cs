@@ -15,8 +15,4 @@ public virtual void OnMouseDown()
 Application.LoadLevel(4);
 }
 
-public virtual void Main()
-{
-}
-
 }

@@ -4,9 +4,4 @@ using UnityEngine;
 [Serializable]
 public class GoToMissions : MonoBehaviour
 {
-
-public virtual void Main()
-{
-}
-
 }

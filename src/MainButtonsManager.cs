@@ -186,5 +186,4 @@ public class MainButtonsManager : MonoBehaviour
 	{
 		ExitWindow.SetActive(true);	
 	}
-	public virtual void Main() {}
 }

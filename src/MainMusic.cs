@@ -9,5 +9,4 @@ public class MainMusic : MonoBehaviour
 		// missions.
 		DontDestroyOnLoad(transform.gameObject);
 	}
-	public virtual void Main() {}
 }

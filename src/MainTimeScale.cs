@@ -9,5 +9,4 @@ public class MainTimeScale : MonoBehaviour
 		// scene holding this object.
 		Time.timeScale = 1;
 	}
-	public virtual void Main() {}
 }

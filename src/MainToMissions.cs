@@ -11,5 +11,4 @@ public class MainToMissions : MonoBehaviour
 	{
 		Application.LoadLevel("missions");
 	}
-	public virtual void Main() {}
 }

@@ -284,8 +284,4 @@ public virtual void OnGUI()
 	}
 }
 
-public virtual void Main()
-{
-}
-
 }

@@ -275,8 +275,4 @@ public virtual void OnGUI()
 	}
 }
 
-public virtual void Main()
-{
-}
-
 }

@@ -334,8 +334,4 @@ public class Mission5 : MonoBehaviour
 			Shoot.WtsMissionHidden = true;
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -301,8 +301,4 @@ public class Mission6 : MonoBehaviour
 			Shoot.WtsMissionHidden = true;
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

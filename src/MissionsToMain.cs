@@ -15,5 +15,4 @@ public class MissionsToMain : MonoBehaviour
 	{
 		Application.LoadLevel("Main");
 	}
-	public virtual void Main() {}
 }

@@ -6,5 +6,4 @@ using System;
 [Serializable]
 public class MouseLook : MonoBehaviour
 {	
-	public virtual void Main() {}
 }

@@ -31,5 +31,4 @@ public class MuteMusic : MonoBehaviour
 			}
 		}
 	}
-	public virtual void Main() {}
 }

@@ -45,5 +45,4 @@ public class MyTouchlook : MonoBehaviour
 		sensitivityX = newSen;
 		sensitivityY = newSen;
 	}
-	public virtual void Main() {}
 }

@@ -37,5 +37,4 @@ public class NextMission : MonoBehaviour
 		Application.LoadLevel(Application.loadedLevel + 1);
 		
 	}
-	public virtual void Main() {}
 }

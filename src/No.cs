@@ -23,5 +23,4 @@ public class No : MonoBehaviour
 		AllMainButtons.SetActive(true);	
 		
 	}
-	public virtual void Main() {}
 }

@@ -1,10 +1,9 @@
 using UnityEngine;
 using System;
+/// <summary>
+/// Empty component that adds no behaviour.
+/// </summary>
 [Serializable]
 public class PlayGameBTN : MonoBehaviour
 {
-	/// <summary>
-	/// Empty component that adds no behaviour.
-	/// </summary>
-	public virtual void Main() {}
 }

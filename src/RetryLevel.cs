@@ -6,5 +6,4 @@ using System;
 [Serializable]
 public class RetryLevel : MonoBehaviour
 {
-	public virtual void Main() {}
 }

@@ -37,5 +37,4 @@ public class RetrylevelFailed : MonoBehaviour
 		Application.LoadLevel(Application.loadedLevel);
 		
 	}
-	public virtual void Main() {}
 }

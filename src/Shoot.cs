@@ -315,5 +315,4 @@ public class Shoot : MonoBehaviour
 			BulletNum = 4;
 		
 	}
-	public virtual void Main() {}
 }

@@ -19,8 +19,4 @@ public virtual void HowtoPlayTextBTN()
 {
 }
 
-public virtual void Main()
-{
-}
-
 }

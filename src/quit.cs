@@ -8,5 +8,4 @@ public class Quit : MonoBehaviour
 		// Quits on press with no confirmation. The editor ignores Application.Quit.
 		Application.Quit();
 	}
-	public virtual void Main() {}
 }

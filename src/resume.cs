@@ -6,5 +6,4 @@ using System;
 [Serializable]
 public class Resume : MonoBehaviour
 {
-	public virtual void Main() {}
 }
