@@ -24,7 +24,7 @@ public class SwatAttack : MonoBehaviour
         // frame's offsets. The range test checks each axis separately, forming a square box.
         if (chkdistX < 5000 && chkdistZ < 5000 && chkdistX > -5000 && chkdistZ > -5000)
         {
-            Quaternion Rotation = Quaternion.LookRotation((Me.position - transform.position));
+            Quaternion Rotation = Quaternion.LookRotation(Me.position - transform.position);
             transform.rotation = Quaternion.Slerp(transform.rotation, Rotation, 20 * Time.deltaTime * ta25eer);
             transform.Translate(0, 0, 30 * Time.deltaTime * translateSpeed);
         }

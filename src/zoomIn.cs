@@ -29,10 +29,10 @@ public class zoomIn : MonoBehaviour
 
 	public zoomIn()
 	{
-		this.zoom = 10;
-		this.normal = 60;
-		this.smoothIn = 37;
-		this.smoothOut = 40;
+		zoom = 10;
+		normal = 60;
+		smoothIn = 37;
+		smoothOut = 40;
 	}
 
 	public virtual void Awake()
