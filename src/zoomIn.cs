@@ -58,9 +58,9 @@ public class zoomIn : MonoBehaviour
 				MeqdarZoom = 1;
 				Zoomed = true;
 				animation.Play("BreathZoom");
-				// Time.deltaTime * smoothIn is often above 1 (e.g. 0.02 * 37 = 0.74), so one Lerp
-				// moves most of the way to the zoom FOV; this runs once per touch, not per frame,
-				// so the FOV is never fully reached.
+				// Time.deltaTime * smoothIn is large (0.02 * 37 = 0.74), so one Lerp moves most of
+				// the way to the zoom FOV; this runs once per touch, not per frame, so the FOV is
+				// never fully reached.
 				CurrentCam.fieldOfView = Mathf.Lerp(CurrentCam.fieldOfView, zoom, Time.deltaTime * smoothIn);
 				SniperScreen.SetActive(true);
 				CurrentCam.enabled = false;
