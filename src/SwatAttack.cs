@@ -74,7 +74,7 @@ public class SwatAttack : MonoBehaviour
         {
             Transform newRocket = (Transform)Instantiate(qazifaPrefab, transform.Find("madfa3").transform.position, Quaternion.identity);
             newRocket.rigidbody.AddRelativeForce(transform.forward * qwatdaf3);
-            entazer = System.Convert.ToInt32(shotTime);
+            entazer = Convert.ToInt32(shotTime);
         }
     }
 }
